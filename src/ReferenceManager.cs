@@ -2893,8 +2893,8 @@ public class ReferenceManager : Singleton<ReferenceManager>
         {
             Singleton<SoundsManager>.Instance.levelCompleteSound.Stop();
         }
-        Singleton<SoundsManager>.Instance.PlayGameOversSound();
         ResetAllObjects();
+        Singleton<SoundsManager>.Instance.PlayGameOversSound();
     }
     public void OnButtonResume()
     {
@@ -2904,14 +2904,15 @@ public class ReferenceManager : Singleton<ReferenceManager>
         PlayAllAnimations();
         this.PauseMenu.SetActive(isPaused);
         MsgCanvas.SetActive(isPaused);
-        // These two flags are not cleared after replay, so later resumes play these sounds again.
         if (wasPlayingBabyHappy2 == true)
         {
             Singleton<SoundsManager>.instance.babyHappySound2.Play();
+            wasPlayingBabyHappy2 = false;
         }
         if (wasPlayingWater3)
         {
             Singleton<SoundsManager>.instance.milkpouringSound2.Play();
+            wasPlayingWater3 = false;
         }
         if (wasPoopPlaying)
         {

@@ -128,6 +128,7 @@ public class SoundsManager : Singleton<SoundsManager>
         fartSound.mute = val;
         gameOver.mute = val;
         cofeeMachinSound.mute = val;
+        milkpouringSound.mute = val;
         milkpouringSound2.mute = val;
         babyHappySound2.mute = val;
         ovenSound.mute = val;
