@@ -257,6 +257,10 @@ public static class Commands
         {
             return flag ? "true" : "false";
         }
+        if (value is IDictionary dictionary)
+        {
+            return "{" + string.Join(", ", dictionary.Keys.Cast<object>().Select(key => key + ": " + Format(dictionary[key]))) + "}";
+        }
         if (value is IList list)
         {
             return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";

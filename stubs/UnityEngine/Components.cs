@@ -104,7 +104,11 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        /// <summary>
+        /// The bools set so far, and the triggers in the order they were set; nothing here
+        /// consumes a trigger.
+        /// </summary>
+        public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public readonly List<string> triggers = new List<string>();
 
         public void SetBool(string name, bool value)
@@ -117,9 +121,6 @@ namespace UnityEngine
             return bools.TryGetValue(name, out bool value) && value;
         }
 
-        /// <summary>
-        /// The triggers set so far, in order; nothing here consumes them.
-        /// </summary>
         public void SetTrigger(string name)
         {
             triggers.Add(name);
