@@ -151,7 +151,7 @@ public static class Commands
         foreach (string word in words.Skip(first))
         {
             string name = Name(word);
-            Component component = value is GameObject go ? go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == name) : null;
+            Component component = value is GameObject go ? go.GetComponents<Component>().FirstOrDefault(c => IsA(c, name)) : null;
             if (component != null)
             {
                 value = component;
@@ -283,11 +283,26 @@ public static class Commands
 
     static Component FindComponent(string typeName)
     {
-        Component found = Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
+        Component found = Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => IsA(c, typeName));
         if (found == null)
         {
             throw new ArgumentException("no component " + typeName + " in the scene");
         }
         return found;
+    }
+
+    /// <summary>
+    /// Whether the component is of the type of that name, as a BoxCollider is a Collider.
+    /// </summary>
+    static bool IsA(Component component, string typeName)
+    {
+        for (Type type = component.GetType(); type != null; type = type.BaseType)
+        {
+            if (type.Name == typeName)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 }

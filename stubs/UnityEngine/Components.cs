@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public Color color = Color.white;
         public Texture mainTexture;
