@@ -134,9 +134,9 @@ public static class Commands
     }
 
     /// <summary>
-    /// A dotted path from ReferenceManager, or from the scene's component that its first word
-    /// names. On a GameObject a word may name one of its components by type, and a word may end
-    /// in [i] for an element of an array.
+    /// A dotted path from ReferenceManager, or from the scene's component or else the scene
+    /// object that its first word names. On a GameObject a word may name one of its
+    /// components by type, and a word may end in [i] for an element of an array.
     /// </summary>
     static object Get(string path)
     {
@@ -145,7 +145,7 @@ public static class Commands
         int first = 0;
         if (Member(referenceManager, Name(words[0])) == null)
         {
-            value = FindComponent(words[0]);
+            value = Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).Any(c => IsA(c, words[0])) ? FindComponent(words[0]) : (object)FindObject(words[0]);
             first = 1;
         }
         foreach (string word in words.Skip(first))

@@ -133,10 +133,11 @@ public static class SceneBuilder
         GameObject wardrobe = Item("Wardrobe");
         wardrobe.AddComponent<Animator>();
         wardrobe.AddComponent<OpenWardrobe>();
-        foreach (string item in new[] { "basket", "Toilet", "toilet2", "WashEmpty", "WashEmptyHand" })
+        foreach (string item in new[] { "Toilet", "toilet2", "WashEmpty", "WashEmptyHand" })
         {
             Item(item);
         }
+        Item("basket").transform.position = new Vector3(2, 0, 0);
         Item("water").tag = "water";
 
         GameObject painImage = new GameObject("painImage");
