@@ -6,6 +6,19 @@
 /// </summary>
 public class MsgArray
 {
+    /// <summary>
+    /// The feeder's steps, the same on levels 2 and 9.
+    /// </summary>
+    static readonly string[] feederTasks = new string[]
+    {
+        "Take the feeder from the kitchen.",
+        "Wash the feeder under the tap.",
+        "Take the milk from the fridge.",
+        "Take the cap off the milk.",
+        "Pour the milk into the feeder.",
+        "Give the feeder to the baby."
+    };
+
     public static MsgArray Instance { get; } = new MsgArray();
 
     public string[][] msgList = new string[][]
@@ -125,15 +138,7 @@ public class MsgArray
             "Wash your hands at the sink.",
             "Take a clean diaper from the drawer and put it on the baby."
         },
-        new string[]
-        {
-            "Take the feeder from the kitchen.",
-            "Wash the feeder under the tap.",
-            "Take the milk from the fridge.",
-            "Take the cap off the milk.",
-            "Pour the milk into the feeder.",
-            "Give the feeder to the baby."
-        },
+        feederTasks,
         new string[]
         {
             "Feed the baby from the table until the bar is full."
@@ -176,15 +181,7 @@ public class MsgArray
             "Take the powder and shake it on the baby.",
             "Take clothes from the wardrobe and dress the baby."
         },
-        new string[]
-        {
-            "Take the feeder from the kitchen.",
-            "Wash the feeder under the tap.",
-            "Take the milk from the fridge.",
-            "Take the cap off the milk.",
-            "Pour the milk into the feeder.",
-            "Give the feeder to the baby."
-        },
+        feederTasks,
         new string[]
         {
             "Wash your hands at the sink.",

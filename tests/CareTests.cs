@@ -4,11 +4,6 @@ using Xunit;
 
 public class CareTests : SceneTest
 {
-    static string Task(int level, int step)
-    {
-        return MsgArray.Instance.taskMsgList[level][step];
-    }
-
     [Fact]
     public void WashingHandsFillsTheBarThenLevel1MovesToTheCleanDiaper()
     {

@@ -3,11 +3,6 @@ using Xunit;
 
 public class KitchenTests : SceneTest
 {
-    static string Task(int level, int step)
-    {
-        return MsgArray.Instance.taskMsgList[level][step];
-    }
-
     [Fact]
     public void WashingTheChoosniUnderTheTapCleansItAndMovesOn()
     {

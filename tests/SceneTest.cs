@@ -28,6 +28,11 @@ public abstract class SceneTest
         return string.Concat(lines.Select(Commands.Run));
     }
 
+    protected static string Task(int level, int step)
+    {
+        return MsgArray.Instance.taskMsgList[level][step];
+    }
+
     protected static string Get(string path)
     {
         return Commands.Run("get " + path).TrimEnd('\n');
