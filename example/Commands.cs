@@ -145,7 +145,8 @@ public static class Commands
         int first = 0;
         if (Member(referenceManager, Name(words[0])) == null)
         {
-            value = Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).Any(c => IsA(c, words[0])) ? FindComponent(words[0]) : (object)FindObject(words[0]);
+            Component component = SceneComponent(words[0]);
+            value = component != null ? component : (object)FindObject(words[0]);
             first = 1;
         }
         foreach (string word in words.Skip(first))
@@ -281,9 +282,14 @@ public static class Commands
         return found;
     }
 
+    static Component SceneComponent(string typeName)
+    {
+        return Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => IsA(c, typeName));
+    }
+
     static Component FindComponent(string typeName)
     {
-        Component found = Engine.sceneObjects.SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => IsA(c, typeName));
+        Component found = SceneComponent(typeName);
         if (found == null)
         {
             throw new ArgumentException("no component " + typeName + " in the scene");
