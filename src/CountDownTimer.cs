@@ -52,20 +52,20 @@ public class CountDownTimer : Singleton<CountDownTimer>
             }
 
 
-            // "f0" rounds to whole seconds, so anything below 9.5 prints one digit and needs a
-            // leading zero: 69.3 s gives "01:09".
-            if (timer % 60 < 9.5f)
+            // The time is rounded to whole seconds first, so 119.7 s gives "02:00". Seconds below
+            // 10 print one digit and need a leading zero: 69.3 s gives "01:09".
+            if (Mathf.Round(timer) % 60 < 9.5f)
             {
 
-                string minutes = ((int) timer / 60).ToString();
-                string seconds = (timer % 60).ToString("f0");
+                string minutes = ((int) Mathf.Round(timer) / 60).ToString();
+                string seconds = (Mathf.Round(timer) % 60).ToString("f0");
                 uiText.text = "0" + minutes + ":0" + seconds;
             }
     
             else
             {
-                string minutes = ((int) timer / 60).ToString();
-                string seconds = (timer % 60).ToString("f0");
+                string minutes = ((int) Mathf.Round(timer) / 60).ToString();
+                string seconds = (Mathf.Round(timer) % 60).ToString("f0");
                 uiText.text = "0" + minutes + ":" + seconds;
             }
 

@@ -764,7 +764,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
         Trans2 cloned = new Trans2(prevFpsPosition);
         fpsPlayer.transform.LoadTrans(cloned);
         weaponCamera.transform.localRotation = Quaternion.Euler(0, 0, 0);
-        fpsCamera.transform.rotation = Quaternion.Euler(prevFpsPosition.rotation.x, prevFpsPosition.rotation.y, prevFpsPosition.rotation.z);
+        fpsCamera.transform.rotation = prevFpsPosition.rotation;
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
     }
 
@@ -775,7 +775,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
     public void moveToPreTransform(Transform prevFpsPosition)
     {
         Trans2 cloned = new Trans2(prevFpsPosition);
-        fpsCamera.transform.rotation = Quaternion.Euler(prevFpsPosition.rotation.x, prevFpsPosition.rotation.y, prevFpsPosition.rotation.z);
+        fpsCamera.transform.rotation = prevFpsPosition.rotation;
         fpsPlayer.transform.LoadTrans(cloned);
         weaponCamera.transform.localRotation = Quaternion.Euler(0, 0, 0);
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
@@ -887,7 +887,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
     {
         if (currentLevel == 7)
         {
-            if (startTubFilling)
+            if (startTubFilling && isPaused == false)
             {
 
                 float value = tubWater.transform.localPosition.y;
@@ -1194,10 +1194,10 @@ public class ReferenceManager : Singleton<ReferenceManager>
                     Trans2 pv = new Trans2(prevFpsPosition);
                     isPooped = true;
                     currentTaskMsg.text = MsgArray.Instance.taskMsgList[Singleton<ReferenceManager>.Instance.currentLevel][1];
-                    // This rotation is followed at once by LoadTrans from the saved transform,
-                    // which sets the camera pose again.
+                    // The camera keeps the toilet pose's rotation, and the player goes back to
+                    // the transform saved by StartPoopAnim.
                     fpsCamera.transform.rotation = Quaternion.Euler(0, 91.4f, 0);
-                    fpsCamera.transform.LoadTrans(pv);
+                    fpsPlayer.transform.LoadTrans(pv);
                     fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
                     poopToilet.SetActive(true);
                     Singleton<SoundsManager>.Instance.poopSound.Stop();
@@ -1208,14 +1208,13 @@ public class ReferenceManager : Singleton<ReferenceManager>
     }
 
     /// <summary>
-    /// Roasting uses the 0.2 rate, about 5 s. Unlike the other routines it is not gated on
-    /// isPaused.
+    /// Roasting uses the 0.2 rate, about 5 s, and waits while the game is paused.
     /// </summary>
     void ShowChickenRoastingProgress()
     {
         if (isChickenRoasting)
         {
-            if (currentLevel == 10)
+            if (currentLevel == 10 && isPaused == false)
             {
                 if (progress < 1)
                 {
@@ -1487,7 +1486,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
     }
     /// <summary>
     /// Launch velocity to travel from origin to target in `time` seconds. The horizontal speed is
-    /// the XZ distance divided by time. The vertical speed is 2*dy/time plus g*t/2. For example,
+    /// the XZ distance divided by time. The vertical speed is dy/time plus g*t/2. For example,
     /// with the target 2 m away on the same height, t = 1 and gravity -9.81, the result is a
     /// horizontal speed of 2 and a vertical speed of 4.905.
     /// </summary>
@@ -1496,7 +1495,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
         Vector3 distance = target - origin;
         Vector3 distanceXZ = distance;
         distanceXZ.y = 0.0f;
-        float Sy = distance.y * 2;
+        float Sy = distance.y;
         float Sxz = distanceXZ.magnitude;
         float Vxz = Sxz / time;
         float Vy = Sy / time + 0.5f * Mathf.Abs(Physics.gravity.y) * time;

@@ -189,6 +189,7 @@ public class WashObject : MonoBehaviour
                 else
                 {
                     isDone = true;
+                    Singleton<SoundsManager>.Instance.waterWashSound2.Stop();
                     Singleton<ReferenceManager>.Instance.isWashed = true;
                     Singleton<ReferenceManager>.Instance.OnbtnClicked();
                     Singleton<ReferenceManager>.Instance.activatePath(2);
@@ -211,6 +212,8 @@ public class WashObject : MonoBehaviour
                 else
                 {
                     isDone = true;
+                    Singleton<SoundsManager>.Instance.waterWashSound2.Stop();
+                    Singleton<ReferenceManager>.Instance.isFeederCleen = true;
                     Debug.Log("Done" + startValue);
                     Singleton<ReferenceManager>.Instance.isWashed = true;
                     Singleton<ReferenceManager>.Instance.OnbtnClicked();

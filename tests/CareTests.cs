@@ -102,6 +102,7 @@ public class CareTests : SceneTest
         Assert.Contains("playing: poopSound", shown);
         Run("wait 5.1");
         Assert.True(game.isPooped);
+        Assert.Equal("(-0.97, 1.30, -10.37)", Get("fpsPlayer.transform.position"));
         Assert.True(game.poopToilet.activeSelf);
         Assert.Equal(Task(5, 1), game.currentTaskMsg.text);
         Assert.DoesNotContain("poopSound", Run("show"));

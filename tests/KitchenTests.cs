@@ -33,9 +33,20 @@ public class KitchenTests : SceneTest
         StartLevel(0);
         Run("call OnbtnClicked", "spray Choosni 50");
         Assert.Equal("50%", game.progressText.text);
-        Run("spray Choosni 52");
+        Run("wash Choosni 1", "spray Choosni 52");
         Assert.True(game.isWashed);
         Assert.Equal(Task(0, 2), game.currentTaskMsg.text);
+        Assert.DoesNotContain("waterWashSound2", Run("show"));
+    }
+
+    [Fact]
+    public void SprayedWaterWashesTheFeederClean()
+    {
+        StartLevel(2);
+        Run("call OnbtnClicked", "wash Feeder 1", "spray Feeder 102");
+        Assert.True(game.isFeederCleen);
+        Assert.True(game.levelPaths[9].activeSelf);
+        Assert.DoesNotContain("waterWashSound2", Run("show"));
     }
 
     [Fact]

@@ -17,6 +17,8 @@ public class LevelTests : SceneTest
         Assert.DoesNotContain("panel: mgsDialog", shown);
         Assert.Contains("text currentTaskMsg: " + MsgArray.Instance.taskMsgList[2][0], shown);
         Assert.Contains("text uiText: 01:09", shown);
+        Run("wait 9.3");
+        Assert.Equal("01:00", Get("CountDownTimer.uiText.text"));
     }
 
     [Fact]

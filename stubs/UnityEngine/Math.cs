@@ -171,6 +171,11 @@ namespace UnityEngine
             return a != b ? Clamp01((value - a) / (b - a)) : 0f;
         }
 
+        public static float Round(float f)
+        {
+            return (float)Math.Round(f);
+        }
+
         public static int RoundToInt(float f)
         {
             return (int)Math.Round(f);
