@@ -76,8 +76,8 @@ public class WashObject : MonoBehaviour
                         Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
                         // Clamped because progress can pass 1. For example, 1.009 * 100 rounds to
                         // 101 and is shown as 100%.
-                        int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                        Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                        int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                        Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                     }
                     else
                     {
@@ -105,8 +105,8 @@ public class WashObject : MonoBehaviour
                         transform.GetChild(0).GetComponent<Renderer>().material.SetFloat("_Blend", Singleton<ReferenceManager>.Instance.progress);
                         Debug.Log("Rendering" + startValue);
                         Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
-                        int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                        Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                        int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                        Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                     }
                     else
                     {
@@ -138,8 +138,8 @@ public class WashObject : MonoBehaviour
                         transform.GetComponent<Renderer>().material.SetFloat("_Blend", Singleton<ReferenceManager>.Instance.progress);
                         Debug.Log("Rendering" + startValue);
                         Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
-                        int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                        Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                        int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                        Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                     }
                     else
                     {
@@ -183,8 +183,8 @@ public class WashObject : MonoBehaviour
                     GetComponent<Renderer>().materials[1].color = Color.Lerp(startColor1, endColor1, Singleton<ReferenceManager>.Instance.progress);
                     GetComponent<Renderer>().materials[2].color = Color.Lerp(startColor2, endColor2, Singleton<ReferenceManager>.Instance.progress);
                     Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
-                    int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                    Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                    int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                    Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                 }
                 else
                 {
@@ -206,8 +206,8 @@ public class WashObject : MonoBehaviour
                     transform.GetChild(0).GetComponent<Renderer>().material.SetFloat("_Blend", Singleton<ReferenceManager>.Instance.progress);
                     Debug.Log("Rendering" + startValue);
                     Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
-                    int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                    Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                    int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                    Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                 }
                 else
                 {
@@ -236,8 +236,8 @@ public class WashObject : MonoBehaviour
                     transform.GetComponent<Renderer>().material.SetFloat("_Blend", Singleton<ReferenceManager>.Instance.progress);
                     Debug.Log("Rendering" + startValue);
                     Singleton<ReferenceManager>.Instance.progressbar.value = Singleton<ReferenceManager>.Instance.progress;
-                    int temp = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
-                    Singleton<ReferenceManager>.Instance.progressText.text = temp + "%";
+                    int perc = Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100) > 100 ? 100 : Mathf.RoundToInt(Singleton<ReferenceManager>.Instance.progress * 100);
+                    Singleton<ReferenceManager>.Instance.progressText.text = perc + "%";
                 }
                 else
                 {
