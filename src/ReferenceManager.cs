@@ -546,7 +546,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
         }
         else if (coll == "Cup2")
         {
-            if (Singleton<ReferenceManager>.Instance.HasBabyItem && ((GameObject)Singleton<ReferenceManager>.Instance.GetBabyItem()).name == "coffeeMug")
+            if (Singleton<ReferenceManager>.Instance.HasBabyItem && Singleton<ReferenceManager>.Instance.GetBabyItem().name == "coffeeMug")
             {
                 btnUse.GetComponent<TouchButtonSpriteAnimator>().SetSprite(images[12]);
             }
@@ -1456,7 +1456,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
             {
                 isThrowable = false;
                 hasBabyDiaper = false;
-                GameObject go = Instantiate(diapperFrefab, handTransform.transform.position, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(diapperFrefab, handTransform.transform.position, Quaternion.identity);
                 Rigidbody rb = go.GetComponent<Rigidbody>();
                 if (isDiaperCleen == true)
                 {
