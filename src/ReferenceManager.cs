@@ -682,7 +682,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
         // Saves the current player transform before the fixed wash pose overwrites it, so
         // moveToPreTransform can undo it. The pos argument is ignored: the pose is fixed in code.
         prevFpsPosition.LoadTrans(new Trans2(fpsPlayer.gameObject.transform));
-        Trans2 pv = new Trans2(poopPosition.transform);
         fpsPlayer.transform.position = new Vector3(-10.44244f, 1.299995f, -30.305f);
         // Mouse look is turned off so the forced camera rotation holds. moveToPreTransform or
         // ResetMilkPouringAngle turns it back on.
@@ -693,7 +692,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
     {
 
         prevFpsPosition.LoadTrans(new Trans2(fpsPlayer.gameObject.transform));
-        Trans2 pv = new Trans2(poopPosition.transform);
         fpsPlayer.transform.position = new Vector3(-7.797273f, 1.299995f, -12.23228f);
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = false;
         fpsCamera.transform.rotation = Quaternion.Euler(42.213f, -174.648f, 0);
@@ -704,7 +702,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
     {
 
         prevFpsPosition.LoadTrans(new Trans2(fpsPlayer.gameObject.transform));
-        Trans2 pv = new Trans2(poopPosition.transform);
         fpsPlayer.transform.position = new Vector3(fpsPlayerPosition.x, fpsPlayerPosition.y, fpsPlayerPosition.z);
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = false;
         fpsCamera.transform.rotation = Quaternion.Euler(cameraRotation.x, cameraRotation.y, cameraRotation.z);
@@ -761,8 +758,7 @@ public class ReferenceManager : Singleton<ReferenceManager>
 
     public void ResetMilkPouringAngle(Transform prevFpsPosition)
     {
-        Trans2 cloned = new Trans2(prevFpsPosition);
-        fpsPlayer.transform.LoadTrans(cloned);
+        fpsPlayer.transform.LoadTrans(new Trans2(prevFpsPosition));
         weaponCamera.transform.localRotation = Quaternion.Euler(0, 0, 0);
         fpsCamera.transform.rotation = prevFpsPosition.rotation;
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
@@ -774,9 +770,8 @@ public class ReferenceManager : Singleton<ReferenceManager>
     /// </summary>
     public void moveToPreTransform(Transform prevFpsPosition)
     {
-        Trans2 cloned = new Trans2(prevFpsPosition);
         fpsCamera.transform.rotation = prevFpsPosition.rotation;
-        fpsPlayer.transform.LoadTrans(cloned);
+        fpsPlayer.transform.LoadTrans(new Trans2(prevFpsPosition));
         weaponCamera.transform.localRotation = Quaternion.Euler(0, 0, 0);
         fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
     }
@@ -1191,13 +1186,12 @@ public class ReferenceManager : Singleton<ReferenceManager>
                 else
                 {
                     isPooping = false;
-                    Trans2 pv = new Trans2(prevFpsPosition);
                     isPooped = true;
                     currentTaskMsg.text = MsgArray.Instance.taskMsgList[Singleton<ReferenceManager>.Instance.currentLevel][1];
                     // The camera keeps the toilet pose's rotation, and the player goes back to
                     // the transform saved by StartPoopAnim.
                     fpsCamera.transform.rotation = Quaternion.Euler(0, 91.4f, 0);
-                    fpsPlayer.transform.LoadTrans(pv);
+                    fpsPlayer.transform.LoadTrans(new Trans2(prevFpsPosition));
                     fpsCamera.GetComponent<SmoothMouseLook>().enabled = true;
                     poopToilet.SetActive(true);
                     Singleton<SoundsManager>.Instance.poopSound.Stop();
@@ -1628,7 +1622,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
         if (wanaPoop)
         {
             prevFpsPosition.LoadTrans(new Trans2(fpsPlayer.gameObject.transform));
-            Trans2 pv = new Trans2(poopPosition.transform);
             fpsPlayer.transform.position = new Vector3(-9.679802f, 1.3f, -6.7f);
             fpsCamera.GetComponent<SmoothMouseLook>().enabled = false;
             fpsCamera.transform.rotation = Quaternion.Euler(0, 91.4f, 0);
@@ -1823,8 +1816,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
             if (isPaused) { isPaused = false; }
             dialogTitleTxt.text = "Level: " + (level_no + 1);
             msgTxt.text = MsgArray.Instance.msgList[level_no][0];
-            // fpv is built and never used.
-            Trans2 fpv = new Trans2(fpsPlayerLevelPositions[0]);
             diapperCrib.GetComponent<SkinnedMeshRenderer>().enabled = true;
             faceCollider.GetComponent<Collider>().enabled = false;
             HasBabyItem = false;
@@ -3003,7 +2994,6 @@ public class ReferenceManager : Singleton<ReferenceManager>
             fpsCamera.GetComponent<SmoothMouseLook>().rotationY = -13.9727f;
             fpsCamera.GetComponent<SmoothMouseLook>().rotationX = -81.62271f;
             prevFpsPosition.LoadTrans(new Trans2(fpsPlayer.gameObject.transform));
-            Trans2 pv = new Trans2(poopPosition.transform);
             fpsPlayer.transform.position = new Vector3(fpsPlayerAnimPositions[2].x, fpsPlayerAnimPositions[2].y, fpsPlayerAnimPositions[2].z);
             PlayShampooAnimation(true);
             ShowProgressBar();
